@@ -76,8 +76,8 @@ namespace ValisGF
                 // depth, so which one ends up on top is not fixed by call order.
                 if (currentStage == 26)
                 {
-                    Vector2 BGvector = new Vector2(0, 0);
-                    spriteBatch.Draw(gameBG03b, BGvector, Color.White);
+                    Vector2 bossBGvector = new Vector2(0, 0);
+                    spriteBatch.Draw(gameBG03b, bossBGvector, Color.White);
                 }
                 int x = 0;
                 // Stages 20 to 26 scroll the background vertically, at a quarter of screenScroll.

@@ -135,5 +135,119 @@ namespace ValisGF
         //save and load
         private StorageDevice device;
         private IAsyncResult result;
+
+        //sound settings
+        private float volume = 1f;
+        private float volume2 = 0.5f;
+        private float pitch = 0f;
+        private float pan = 0f;
+
+        //screen positions
+        private Vector2 BGposition = new Vector2(0, 0);
+        private Vector2 lifebarPosition = new Vector2(60, 30);
+        private Vector2 swordbarPosition = new Vector2(60, 52);
+
+        //game state
+        private bool gameStart;
+        private bool levelStart;
+        private int currentStage;
+        private int checkpointStage;
+        private int stageSize;
+        private int scrollType;
+        private int screenScroll;
+        private int maxScreenScroll;
+        private int menuTimer;
+        private int endGameTimer;
+        private int endGameTimerBuffer;
+        private bool purchaseFail;
+        private bool clearOK;
+        private int[] gameFlags = new int[3];
+        private Random generator = new Random();
+        private int dice1;
+        private int dice2;
+
+        //level objects, one cell each
+        private int[] levelObjects = new int[1200];
+        private int[] objectX = new int[1200];
+        private int[] objectY = new int[1200];
+        private int[] objectMove = new int[1200];
+        private int[] objectDir = new int[1200];
+        private int[] monsterHP = new int[1200];
+        private int[] objectHitFlash = new int[1200];
+        private int[] objectAnimationTimer = new int[1200];
+
+        //player
+        private int playerX;
+        private int playerY;
+        private int playerBBX = 30;
+        private int playerFacing;
+        private int playerSpeed;
+        private int playerMomentum;
+        private int gravitySpeed = 1;
+        private int maxGravitySpeed = 15;
+        private int playerHP;
+        private int maxPlayerHP;
+        private int playerHitFlash;
+        private int playerDeathCount;
+        private bool playerDead;
+        private int playerAnimationTimer;
+        private int playerAnimationPhase;
+        private int playerBlockContact;
+        private bool playerCrouching;
+        private int crouchMod;
+        private bool groundContact;
+        private bool standing;
+        private bool moveLeft;
+        private bool moveRight;
+
+        //sword
+        private bool hasSword;
+        private int swordSwing;
+        private int swordStrength;
+        private int ssHPXA;
+        private int ssHPXB;
+        private int ssHPYA;
+        private int ssHPYB;
+
+        //psychic power
+        private bool hasPower;
+        private bool cursorActive;
+        private bool cursorClear;
+        private int cursorBlock;
+        private int cursorX;
+        private int cursorY;
+        private int cursorTimer;
+        private int cursorState;
+
+        //sound timers
+        private int laserShotTimer;
+        private int laserBuzzTimer;
+        private int swordClashTimer;
+        private int enemyHitTimer;
+        private int heartGetTimer;
+
+        //buttons held since the last press
+        private bool pressedA;
+        private bool pressedB;
+        private bool pressedX;
+        private bool pressedRB;
+        private bool pressedStart;
+        private bool pressedUp;
+        private bool pressedDown;
+        private bool pressedJump;
+
+        public Game1()
+        {
+            graphics = new GraphicsDeviceManager(this);
+            Content.RootDirectory = "Content";
+        }
+    }
+
+    /// <summary>
+    /// What a save file holds: the stage reached, written and read by XmlSerializer.
+    /// </summary>
+    public class SaveGameData
+    {
+        public int savedHighScore;
     }
 }
