@@ -2149,9 +2149,9 @@ namespace ValisGF
                         psyPowerOff.Play(volume, pitch, pan);
                     }
 
-                    // The A release is only noted while pressedJump is set. This keeps a held A
+                    // The A release is only noted while on the ground. This keeps a held A
                     // from firing a jump on landing.
-                    if (GamePad.GetState(aktiv).Buttons.A == ButtonState.Released && pressedJump == true)
+                    if (GamePad.GetState(aktiv).Buttons.A == ButtonState.Released && groundContact == true)
                     {
                         pressedA = false;
                     }

@@ -136,6 +136,12 @@ namespace ValisGF.Tests
             Until(() => --left <= 0);
         }
 
+        /// <summary>Sets a button from inside a step.</summary>
+        public void SetButtonNow(int button, bool down)
+        {
+            SDL_JoystickSetVirtualButton(pad, button, (byte)(down ? 1 : 0));
+        }
+
         public void Button(int button, bool down)
         {
             Do(() => SDL_JoystickSetVirtualButton(pad, button, (byte)(down ? 1 : 0)));
