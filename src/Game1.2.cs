@@ -256,10 +256,8 @@ namespace ValisGF
             saveConfirmScreen2 = Content.Load<Texture2D>("Pause Screen Save 2");
             saveFailScreen = Content.Load<Texture2D>("Save Error Screen 1");
             loadGameScreen = Content.Load<Texture2D>("Load Success temp");
-            loadFailScreen1 = Content.Load<Texture2D>("Load Fail 2");
-            // These two names are crossed, so loadFailScreen1 shows the asset named "Load Fail 2"
-            // and loadFailScreen2 shows "Load Fail 1".
-            loadFailScreen2 = Content.Load<Texture2D>("Load Fail 1");
+            loadFailScreen1 = Content.Load<Texture2D>("Load Fail 1");
+            loadFailScreen2 = Content.Load<Texture2D>("Load Fail 2");
             saveGameStrikeout = Content.Load<Texture2D>("SaveGame strikeout");
             gameBorder = Content.Load<Texture2D>("Game Border3");
             gameBG01 = Content.Load<Texture2D>("Sky Field 02 BG");
@@ -323,12 +321,10 @@ namespace ValisGF
 
             mainTheme = Content.Load<Song>("PsychicWarriorSusanThemeV3");
             level1Theme = Content.Load<Song>("PsychicWarriorSusanLevel1v2");
-            // The level themes are not loaded in matching order. level2Theme loads the Level5
-            // track and level5Theme loads the Level2 track.
-            level2Theme = Content.Load<Song>("PsychicWarriorSusanLevel5v1");
+            level2Theme = Content.Load<Song>("PsychicWarriorSusanLevel2v1");
             level3Theme = Content.Load<Song>("PsychicWarriorSusanLevel3v1");
             level4Theme = Content.Load<Song>("PsychicWarriorSusanLevel4v2");
-            level5Theme = Content.Load<Song>("PsychicWarriorSusanLevel2v1");
+            level5Theme = Content.Load<Song>("PsychicWarriorSusanLevel5v1");
             // currentTheme starts as the same track as level1Theme.
             currentTheme = Content.Load<Song>("PsychicWarriorSusanLevel1v2");
         }

@@ -96,14 +96,16 @@ namespace Microsoft.Xna.Framework.Storage
             File.Delete(Path.Combine(folder, file));
         }
 
+        // Files are opened without locking others out, as on the console: a stream the game
+        // leaves open does not stop a later save or load.
         public Stream CreateFile(string file)
         {
-            return File.Create(Path.Combine(folder, file));
+            return OpenFile(file, FileMode.Create);
         }
 
         public Stream OpenFile(string file, FileMode mode)
         {
-            return File.Open(Path.Combine(folder, file), mode);
+            return new FileStream(Path.Combine(folder, file), mode, FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete);
         }
 
         public void Dispose()
