@@ -4470,7 +4470,9 @@ namespace ValisGF
 
                         // Exit tiles 3 and 97 advance to the next stage and reset the death count,
                         // so the easier layout only applies to a stage the player keeps dying on.
-                        if(levelObjects[i] == 3 || levelObjects[i] == 97)
+                        // Only the first exit touched in a frame counts, so touching two exit
+                        // cells at once advances one stage.
+                        if((levelObjects[i] == 3 || levelObjects[i] == 97) && levelStart == false)
                         {
                             currentStage += 1;
                             levelStart = true;

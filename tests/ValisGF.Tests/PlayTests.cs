@@ -23,7 +23,7 @@ namespace ValisGF.Tests
         protected bool Bool(string name) { return f.Read(() => f.Get<bool>(name)); }
         protected int Cell(string name, int i) { return f.Read(() => f.Cells(name)[i]); }
 
-        /// <summary>Starts a stage as a restart from its checkpoint does, and lets it load.</summary>
+        /// <summary>Starts a stage as a restart from its checkpoint does, and lets the player land.</summary>
         protected void StartStage(int stage, int deaths = 0)
         {
             f.Do(() =>
@@ -37,6 +37,7 @@ namespace ValisGF.Tests
                 f.Set("endGameTimer", 0);
             });
             f.Frames(2);
+            f.Until(() => f.Get<bool>("groundContact"));
         }
 
         /// <summary>Scrolls a horizontal stage the way the game does, moving every object, and
@@ -76,7 +77,8 @@ namespace ValisGF.Tests
                 return true;
             });
             f.Frames(2);
-            Assert.True(f.Read(done), "the condition was not reached: cursor " + Int("cursorX") + "," + Int("cursorY") + " screen " + Int("showScreen") + " active " + Bool("cursorActive"));
+            Assert.True(f.Read(done), "the condition was not reached: cursor " + Int("cursorX") + "," + Int("cursorY") + " screen " + Int("showScreen") + " active " + Bool("cursorActive")
+                + " player " + Int("playerX") + "," + Int("playerY") + " hp " + Int("playerHP") + " dead " + Bool("playerDead") + " flash " + Int("playerHitFlash") + " stage " + Int("currentStage"));
         }
 
         protected void MoveCursorTo(int x, int y)
