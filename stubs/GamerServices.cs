@@ -43,15 +43,22 @@ namespace Microsoft.Xna.Framework.GamerServices
         }
     }
 
+    /// <summary>Never handed out here (nobody signs in); it exists for the code that reads it.</summary>
     public class SignedInGamer : Gamer
     {
-        public bool IsSignedInToLive { get; internal set; }
+        public bool IsSignedInToLive
+        {
+            get { return false; }
+        }
 
         public GamerPrivileges Privileges { get; } = new GamerPrivileges();
     }
 
     public class GamerPrivileges
     {
-        public bool AllowPurchaseContent { get; internal set; }
+        public bool AllowPurchaseContent
+        {
+            get { return false; }
+        }
     }
 }
