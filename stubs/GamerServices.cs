@@ -2,8 +2,6 @@
 // which are not rebuilt here. Only the members the game calls. The game always runs in trial
 // (unpaid); nobody is signed in, so every purchase attempt fails. Only a test may switch
 // IsTrialMode, through its internal setter.
-using Microsoft.Xna.Framework;
-
 namespace Microsoft.Xna.Framework.GamerServices
 {
     public static class Guide

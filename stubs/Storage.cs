@@ -5,7 +5,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using Microsoft.Xna.Framework;
 
 namespace Microsoft.Xna.Framework.Storage
 {

@@ -34,7 +34,6 @@ namespace ValisGF.Tests
         public Game1 Game { get; private set; }
         public string SaveFolder { get; } = Path.Combine(Path.GetTempPath(), "valisgf-tests-" + Guid.NewGuid().ToString("N"));
         public int ExitRequests;
-        public bool CancelExit = true;
 
         class Step
         {
@@ -62,7 +61,7 @@ namespace ValisGF.Tests
                     Game.Exiting += (s, e) =>
                     {
                         Interlocked.Increment(ref ExitRequests);
-                        if (CancelExit) ((ExitingEventArgs)e).Cancel = true;
+                        ((ExitingEventArgs)e).Cancel = true;
                     };
                     Game.Run();
                     Fail(new InvalidOperationException("the game stopped running"));

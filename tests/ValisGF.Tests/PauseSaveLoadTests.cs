@@ -1,5 +1,4 @@
 using System.IO;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
@@ -20,12 +19,6 @@ namespace ValisGF.Tests
             container = Path.Combine(f.SaveFolder, "ValisGFSaveDir");
             saveFile = Path.Combine(container, "AGGSaveData.sav");
             if (Directory.Exists(container)) Directory.Delete(container, true);
-        }
-
-        void OnMainMenu()
-        {
-            f.Do(() => { f.Set("showScreen", 10); f.Set("aktiv", PlayerIndex.One); });
-            f.Frames(2);
         }
 
         [Fact]
@@ -99,7 +92,7 @@ namespace ValisGF.Tests
         public void LoadResumesTheSavedWorldOrSaysWhyNot()
         {
             // no save
-            OnMainMenu();
+            OnMainMenu(10);
             f.Press(Down);
             f.Press(A);
             Assert.Equal(41, Int("showScreen"));

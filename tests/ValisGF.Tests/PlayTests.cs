@@ -23,6 +23,13 @@ namespace ValisGF.Tests
         protected bool Bool(string name) { return f.Read(() => f.Get<bool>(name)); }
         protected int Cell(string name, int i) { return f.Read(() => f.Cells(name)[i]); }
 
+        /// <summary>Puts the game on a main-menu entry, controlled by the test pad.</summary>
+        protected void OnMainMenu(int screen)
+        {
+            f.Do(() => { f.Set("showScreen", screen); f.Set("aktiv", PlayerIndex.One); });
+            f.Frames(2);
+        }
+
         /// <summary>Starts a stage as a restart from its checkpoint does, and lets the player land.</summary>
         protected void StartStage(int stage, int deaths = 0)
         {

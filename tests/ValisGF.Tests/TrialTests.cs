@@ -1,4 +1,3 @@
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
 using Xunit;
@@ -14,8 +13,7 @@ namespace ValisGF.Tests
         [Fact]
         public void TheTrialMenuOffersABuyThatFailsAndFollowsTheStore()
         {
-            f.Do(() => { f.Set("showScreen", 15); f.Set("aktiv", PlayerIndex.One); });
-            f.Frames(2);
+            OnMainMenu(15);
             f.Press(Down);
             Assert.Equal(16, Int("showScreen"));
             f.Press(A);

@@ -14,17 +14,12 @@ namespace ValisGF.Tests
     {
         public WorldTests(GameFixture fixture) : base(fixture) { }
 
-        /// <summary>Puts the object in cell i where the player's sword, facing right, hits it.</summary>
-        void InFrontOfSword(int i)
+        /// <summary>Puts the object in cell i where the player's sword, facing right, hits it, and swings.</summary>
+        void Strike(int i)
         {
             f.Until(() => f.Get<bool>("groundContact"));
             f.Do(() => { f.Set("hasSword", true); f.Set("playerFacing", 1); f.Set("swordSwing", 0); });
             OntoPlayer(i, dx: 110, dy: 30);
-        }
-
-        void Strike(int i)
-        {
-            InFrontOfSword(i);
             f.Press(X);
         }
 
