@@ -67,6 +67,8 @@ namespace ValisGF
         /// </summary>
         void SaveToDevice(IAsyncResult result)
         {
+            StorageContainer container = null;
+            Stream stream = null;
             try
             {
                 device = StorageDevice.EndShowSelector(result);
@@ -86,9 +88,9 @@ namespace ValisGF
                     containerResult = device.BeginOpenContainer(
                         containerName, null, null);
                     // Wait for the IAsyncResult to finish.
-                    result.AsyncWaitHandle.WaitOne();
+                    containerResult.AsyncWaitHandle.WaitOne();
                     // Get the StorageContainer object.
-                    StorageContainer container =
+                    container =
                         device.EndOpenContainer(containerResult);
 
                     // Check for a file, deleting it if found.  Normally you don't need to do this...
@@ -96,7 +98,7 @@ namespace ValisGF
                         container.DeleteFile(filename);
 
                     // Create the file.
-                    Stream stream = container.CreateFile(filename);
+                    stream = container.CreateFile(filename);
 
                     // Do the actual save
                     XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
@@ -109,7 +111,7 @@ namespace ValisGF
                     container.Dispose();
                     // The stream and container are closed before the success screen is set, so
                     // screen 515 never shows while the file is still open.
-                    result.AsyncWaitHandle.Close();
+                    containerResult.AsyncWaitHandle.Close();
 
                     showScreen = 515;
                 }
@@ -117,7 +119,10 @@ namespace ValisGF
             catch
             {
                 // Any failure in the save path ends here, from a lost device to a failed
-                // serialize. The device is cleared so the next save starts with a fresh selector.
+                // serialize. The file and container are closed and the device is cleared, so the
+                // next save starts with a fresh selector.
+                if (stream != null) stream.Close();
+                if (container != null) container.Dispose();
                 showScreen = 520;
 
                 device = null;
@@ -150,6 +155,8 @@ namespace ValisGF
         /// </summary>
         void LoadFromDevice(IAsyncResult result)
         {
+            StorageContainer container = null;
+            Stream stream = null;
             try
             {
                 // If the player cancels the selector, device is null. The next call then throws,
@@ -161,13 +168,13 @@ namespace ValisGF
                 containerResult = device.BeginOpenContainer(
                     containerName, null, null);
                 // Wait for the IAsyncResult to finish.
-                result.AsyncWaitHandle.WaitOne();
+                containerResult.AsyncWaitHandle.WaitOne();
                 // Get the StorageContainer object.
-                StorageContainer container =
+                container =
                     device.EndOpenContainer(containerResult);
 
                 // Release the resource
-                result.AsyncWaitHandle.Close();
+                containerResult.AsyncWaitHandle.Close();
 
                 // Check if we have the save clutching at our game yet.
                 if (!container.FileExists(filename))
@@ -183,7 +190,7 @@ namespace ValisGF
                 // savedLevel unchanged.
                 if (showScreen == 11 && container.FileExists(filename))
                 {
-                    Stream stream = container.OpenFile(filename, FileMode.Open);
+                    stream = container.OpenFile(filename, FileMode.Open);
                     XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
                     SaveGameData sgd = (SaveGameData)serializer.Deserialize(stream);
                     stream.Close();
@@ -197,6 +204,8 @@ namespace ValisGF
             }
             catch
             {
+                if (stream != null) stream.Close();
+                if (container != null) container.Dispose();
                 showScreen = 42;
 
                 device = null;

@@ -17,9 +17,9 @@ namespace ValisGF
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.Black);
-            // Every Begin/End pair here is a separate layer. All sprites use the default depth,
-            // and BackToFront does not keep the call order for equal depths, so only ending a
-            // batch guarantees that later batches draw on top of earlier ones.
+            // Every Begin/End pair here is a separate layer. Sprites use the default depth, and
+            // BackToFront does not keep the call order for equal depths, so only ending a batch
+            // or a greater depth (drawn further back) fixes which sprite ends up on top.
             spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);
 
             if (currentStage == 1 || currentStage == 2 || currentStage == 4 || currentStage == 5 || currentStage == 6 || currentStage == 8 || currentStage == 9)
@@ -44,7 +44,8 @@ namespace ValisGF
                 int x = 0 - (screenScroll / 4);
                 int y = 0;
                 Vector2 BGvector = new Vector2((float)x, (float)y);
-                spriteBatch.Draw(gameBG01, BGvector, Color.White);
+                // Depth 1 keeps the quarter-speed background behind the nearer tower.
+                spriteBatch.Draw(gameBG01, BGvector, null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
             }
 
             if (currentStage == 3 || currentStage == 7)
@@ -72,12 +73,12 @@ namespace ValisGF
             }
             if (currentStage > 19 && currentStage < 27)
             {
-                // Stage 26 lays gameBG03b under gameBG03 in the same batch. Both are at equal
-                // depth, so which one ends up on top is not fixed by call order.
+                // Stage 26 lays gameBG03b under gameBG03 in the same batch, at depth 1 so that
+                // it is drawn first.
                 if (currentStage == 26)
                 {
                     Vector2 bossBGvector = new Vector2(0, 0);
-                    spriteBatch.Draw(gameBG03b, bossBGvector, Color.White);
+                    spriteBatch.Draw(gameBG03b, bossBGvector, null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
                 }
                 int x = 0;
                 // Stages 20 to 26 scroll the background vertically, at a quarter of screenScroll.

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
 using Xunit;
 using static ValisGF.Tests.GameFixture;
@@ -88,6 +90,28 @@ namespace ValisGF.Tests
                 + " player " + Int("playerX") + "," + Int("playerY") + " hp " + Int("playerHP") + " dead " + Bool("playerDead") + " flash " + Int("playerHitFlash") + " stage " + Int("currentStage"));
         }
 
+        /// <summary>Draws a frame into a render target, with the named textures swapped for solid ones
+        /// of the given colours and widths, and counts the pixels of one colour. Call it inside a step.</summary>
+        protected int DrawnPixels(Color counted, params (string name, Color colour, int width)[] layers)
+        {
+            GraphicsDevice device = f.Game.GraphicsDevice;
+            Texture2D[] saved = layers.Select(l => f.Get<Texture2D>(l.name)).ToArray();
+            foreach (var l in layers)
+            {
+                var texture = new Texture2D(device, l.width, 720);
+                texture.SetData(Enumerable.Repeat(l.colour, l.width * 720).ToArray());
+                f.Set(l.name, texture);
+            }
+            var target = new RenderTarget2D(device, 1280, 720);
+            device.SetRenderTarget(target);
+            typeof(Game1).GetMethod("Draw", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f.Game, new object[] { new GameTime() });
+            device.SetRenderTarget(null);
+            var pixels = new Color[1280 * 720];
+            target.GetData(pixels);
+            for (int i = 0; i < layers.Length; i++) f.Set(layers[i].name, saved[i]);
+            return pixels.Count(p => p == counted);
+        }
+
         protected void MoveCursorTo(int x, int y)
         {
             HoldUntil(f.Read(() => f.Get<int>("cursorX")) < x ? Right : Left, () => Math.Abs(f.Get<int>("cursorX") - x) <= 4);
@@ -139,6 +163,8 @@ namespace ValisGF.Tests
             // the exit of stage 1 is in its last column
             StartStage(1, deaths: 2);
             ScrollTo(3790, 1000);
+            // the tower, nearer than the sky, is drawn over it
+            Assert.True(f.Read(() => DrawnPixels(Color.Red, ("towerFar", Color.Red, 64), ("gameBG01", Color.Blue, 2048))) > 0);
             HoldUntil(Right, () => f.Get<int>("currentStage") == 2);
             f.Frames(1);
             Assert.Equal(1000, Int("stageSize"));
