@@ -31,19 +31,19 @@ namespace ValisGF
                     // screenScroll.
                     int far = 2700 - (screenScroll / 2);
                     int fary = 0;
-                    Vector2 farVector = new Vector2((float)far, (float)fary);
+                    Vector2 farVector = new Vector2(far, fary);
                     spriteBatch.Draw(towerFar, farVector, Color.White);
                 }
                 if (currentStage == 2)
                 {
                     int far = 3035 - (screenScroll / 2);
                     int fary = 0;
-                    Vector2 farVector = new Vector2((float)far, (float)fary);
+                    Vector2 farVector = new Vector2(far, fary);
                     spriteBatch.Draw(towerClose, farVector, Color.White);
                 }
                 int x = 0 - (screenScroll / 4);
                 int y = 0;
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 // Depth 1 keeps the quarter-speed background behind the nearer tower.
                 spriteBatch.Draw(gameBG01, BGvector, null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
             }
@@ -52,7 +52,7 @@ namespace ValisGF
             {
                 int x = 0;
                 int y = 0;
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 spriteBatch.Draw(gameBG01, BGvector, Color.White);
             }
             if (currentStage > 9 && currentStage < 19 && currentStage != 13)
@@ -61,14 +61,14 @@ namespace ValisGF
                 // non-scrolling stages 13 and 19 pin the same image at -1000.
                 int x = -500 - (screenScroll / 4);
                 int y = 0;
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 spriteBatch.Draw(gameBG02, BGvector, Color.White);
             }
             if (currentStage == 13 || currentStage == 19)
             {
                 int x = -1000;
                 int y = 0;
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 spriteBatch.Draw(gameBG02, BGvector, Color.White);
             }
             if (currentStage > 19 && currentStage < 27)
@@ -83,21 +83,21 @@ namespace ValisGF
                 int x = 0;
                 // Stages 20 to 26 scroll the background vertically, at a quarter of screenScroll.
                 int y = 0 - (screenScroll / 4);
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 spriteBatch.Draw(gameBG03, BGvector, Color.White);
             }
             if (currentStage > 26 && currentStage < 35)
             {
                 int x = -500 - (screenScroll / 4);
                 int y = 0;
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 spriteBatch.Draw(gameBG04, BGvector, Color.White);
             }
             if (currentStage > 34)
             {
                 int x = -500 - (screenScroll / 4);
                 int y = 0;
-                Vector2 BGvector = new Vector2((float)x, (float)y);
+                Vector2 BGvector = new Vector2(x, y);
                 spriteBatch.Draw(gameBG05, BGvector, Color.White);
             }
             spriteBatch.End();
@@ -109,7 +109,7 @@ namespace ValisGF
                 {
                     int x = objectX[i];
                     int y = objectY[i];
-                    Vector2 objectVector = new Vector2((float)x, (float)y);
+                    Vector2 objectVector = new Vector2(x, y);
                     int objecttype = levelObjects[i];
                     int animate = objectAnimationTimer[i] / 15;
                     // Hit-flash blink: the object is skipped while the counter is in 1-5, 10-15,
@@ -212,7 +212,7 @@ namespace ValisGF
                 int animate = playerFacing;
                 // The death frame is 186 square. It is moved 62 left and 10 down to sit on the
                 // same spot as the 124-wide standing body.
-                Vector2 playerVector = new Vector2((float)playerX - 62, (float)playerY + 10);
+                Vector2 playerVector = new Vector2(playerX - 62, playerY + 10);
                 Rectangle source = new Rectangle(animate * 186, 0, 186, 186);
                 spriteBatch.Draw(playerSpriteSheetDead, playerVector, source, Color.White);
             }
@@ -227,7 +227,7 @@ namespace ValisGF
                 // crouching wins over the jump and ground checks.
                 if (swordSwing == 0 && !playerCrouching && !groundContact)
                 {
-                    Vector2 playerVector = new Vector2((float)playerX, (float)playerY);
+                    Vector2 playerVector = new Vector2(playerX, playerY);
                     // Body frames are 124 wide. The facing value picks the column, and each sheet
                     // holds one column per facing.
                     Rectangle source = new Rectangle(animate * 124, 0, 124, 186);
@@ -235,7 +235,7 @@ namespace ValisGF
                 }
                 if (swordSwing == 0 && !playerCrouching && groundContact && standing)
                 {
-                    Vector2 playerVector = new Vector2((float)playerX, (float)playerY);
+                    Vector2 playerVector = new Vector2(playerX, playerY);
                     // Standing frames are 193 tall, not 186, so this source rectangle is 7 pixels
                     // taller than the other body poses.
                     Rectangle source = new Rectangle(animate * 124, 0, 124, 193);
@@ -243,7 +243,7 @@ namespace ValisGF
                 }
                 if (swordSwing == 0 && !playerCrouching && groundContact && !standing)
                 {
-                    Vector2 playerVector = new Vector2((float)playerX, (float)playerY);
+                    Vector2 playerVector = new Vector2(playerX, playerY);
                     Rectangle source = new Rectangle(animate * 124, playerAnimationPhase * 186, 124, 186);
                     spriteBatch.Draw(playerSpriteSheetRunning, playerVector, source, Color.White);
                 }
@@ -251,17 +251,17 @@ namespace ValisGF
                 {
                     // Crouch frames are 124 tall, so they are moved down 62 to keep the feet on
                     // the same line as the 186-tall poses.
-                    Vector2 playerVector = new Vector2((float)playerX, (float)playerY + 62);
+                    Vector2 playerVector = new Vector2(playerX, playerY + 62);
                     Rectangle source = new Rectangle(animate * 124, 0, 124, 124);
                     spriteBatch.Draw(playerSpriteSheetCrouch, playerVector, source, Color.White);
                 }
                 if (swordSwing > 0 && !playerCrouching && groundContact)
                 {
-                    Vector2 playerVector = new Vector2((float)playerX, (float)playerY);
+                    Vector2 playerVector = new Vector2(playerX, playerY);
                     // Sword frames are 186 wide against a 124 body. When facing 0 they are moved
                     // 62 left so the extra width falls on the blade side.
                     if (playerFacing == 0)
-                        playerVector = new Vector2((float)playerX - 62, (float)playerY);
+                        playerVector = new Vector2(playerX - 62, playerY);
                     // This writes the shared playerAnimationPhase field during Draw, so the
                     // running pose reads whatever value the last swing left. swordSwing 1-5 gives
                     // frame 2, 6-15 gives frame 1, and 16 and above gives frame 0.
@@ -275,9 +275,9 @@ namespace ValisGF
                 }
                 if (swordSwing > 0 && !playerCrouching && !groundContact)
                 {
-                    Vector2 playerVector = new Vector2((float)playerX, (float)playerY);
+                    Vector2 playerVector = new Vector2(playerX, playerY);
                     if (playerFacing == 0)
-                        playerVector = new Vector2((float)playerX - 62, (float)playerY);
+                        playerVector = new Vector2(playerX - 62, playerY);
                     playerAnimationPhase = 2;
                     if (swordSwing > 5 && swordSwing < 16)
                         playerAnimationPhase = 1;
@@ -290,9 +290,9 @@ namespace ValisGF
                 {
                     // Crouch-sword frames are 248 wide. They are moved 62 left for both facings,
                     // so the body stays centred with 62 spare pixels on each side.
-                    Vector2 playerVector = new Vector2((float)playerX -62, (float)playerY);
+                    Vector2 playerVector = new Vector2(playerX - 62, playerY);
                     if (playerFacing == 0)
-                        playerVector = new Vector2((float)playerX - 62, (float)playerY);
+                        playerVector = new Vector2(playerX - 62, playerY);
                     playerAnimationPhase = 2;
                     if (swordSwing > 5 && swordSwing < 16)
                         playerAnimationPhase = 1;
@@ -310,9 +310,9 @@ namespace ValisGF
             {
                 int x = cursorX;
                 int y = cursorY;
-                Vector2 cursorVector = new Vector2((float)x, (float)y);
+                Vector2 cursorVector = new Vector2(x, y);
                 // cursorState picks the row of a one-column, 62-pixel cursor sheet.
-                Rectangle sourceRec = new Rectangle(0, (int)cursorState * 62, 62, 62);
+                Rectangle sourceRec = new Rectangle(0, cursorState * 62, 62, 62);
                 // A negative cursorBlock means nothing is held. Any value of 0 or above selects
                 // the clutched graphic.
                 if (cursorBlock < 0)
@@ -330,14 +330,14 @@ namespace ValisGF
             {
                 int x = cursorX;
                 int y = cursorY;
-                Vector2 xyCursorVector = new Vector2((float)x, (float)y);
+                Vector2 xyCursorVector = new Vector2(x, y);
                 spriteBatch.Draw(redX, xyCursorVector, Color.White);
             }
             if (cursorActive && cursorBlock < 0 && cursorClear)
             {
                 int x = cursorX;
                 int y = cursorY;
-                Vector2 xyCursorVector = new Vector2((float)x, (float)y);
+                Vector2 xyCursorVector = new Vector2(x, y);
                 spriteBatch.Draw(greenO, xyCursorVector, Color.White);
             }
             #endregion XandO Cursor
