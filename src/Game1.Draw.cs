@@ -29,46 +29,34 @@ namespace ValisGF
                     // Far layers move at half the scroll speed and the main background at a
                     // quarter. Integer division means they move only every 2nd or 4th pixel of
                     // screenScroll.
-                    int far = 2700 - (screenScroll / 2);
-                    int fary = 0;
-                    Vector2 farVector = new Vector2(far, fary);
+                    Vector2 farVector = new Vector2(2700 - (screenScroll / 2), 0);
                     spriteBatch.Draw(towerFar, farVector, Color.White);
                 }
                 if (currentStage == 2)
                 {
-                    int far = 3035 - (screenScroll / 2);
-                    int fary = 0;
-                    Vector2 farVector = new Vector2(far, fary);
+                    Vector2 farVector = new Vector2(3035 - (screenScroll / 2), 0);
                     spriteBatch.Draw(towerClose, farVector, Color.White);
                 }
-                int x = 0 - (screenScroll / 4);
-                int y = 0;
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(0 - (screenScroll / 4), 0);
                 // Depth 1 keeps the quarter-speed background behind the nearer tower.
                 spriteBatch.Draw(gameBG01, BGvector, null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
             }
 
             if (currentStage == 3 || currentStage == 7)
             {
-                int x = 0;
-                int y = 0;
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(0, 0);
                 spriteBatch.Draw(gameBG01, BGvector, Color.White);
             }
             if (currentStage > 9 && currentStage < 19 && currentStage != 13)
             {
                 // The -500 start lets the quarter-speed layer begin left of the screen edge. The
                 // non-scrolling stages 13 and 19 pin the same image at -1000.
-                int x = -500 - (screenScroll / 4);
-                int y = 0;
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(-500 - (screenScroll / 4), 0);
                 spriteBatch.Draw(gameBG02, BGvector, Color.White);
             }
             if (currentStage == 13 || currentStage == 19)
             {
-                int x = -1000;
-                int y = 0;
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(-1000, 0);
                 spriteBatch.Draw(gameBG02, BGvector, Color.White);
             }
             if (currentStage > 19 && currentStage < 27)
@@ -80,24 +68,18 @@ namespace ValisGF
                     Vector2 bossBGvector = new Vector2(0, 0);
                     spriteBatch.Draw(gameBG03b, bossBGvector, null, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
                 }
-                int x = 0;
                 // Stages 20 to 26 scroll the background vertically, at a quarter of screenScroll.
-                int y = 0 - (screenScroll / 4);
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(0, 0 - (screenScroll / 4));
                 spriteBatch.Draw(gameBG03, BGvector, Color.White);
             }
             if (currentStage > 26 && currentStage < 35)
             {
-                int x = -500 - (screenScroll / 4);
-                int y = 0;
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(-500 - (screenScroll / 4), 0);
                 spriteBatch.Draw(gameBG04, BGvector, Color.White);
             }
             if (currentStage > 34)
             {
-                int x = -500 - (screenScroll / 4);
-                int y = 0;
-                Vector2 BGvector = new Vector2(x, y);
+                Vector2 BGvector = new Vector2(-500 - (screenScroll / 4), 0);
                 spriteBatch.Draw(gameBG05, BGvector, Color.White);
             }
             spriteBatch.End();
@@ -107,9 +89,7 @@ namespace ValisGF
             {
                 if (levelObjects[i] > 0 && monsterHP[i] > 0)
                 {
-                    int x = objectX[i];
-                    int y = objectY[i];
-                    Vector2 objectVector = new Vector2(x, y);
+                    Vector2 objectVector = new Vector2(objectX[i], objectY[i]);
                     int objecttype = levelObjects[i];
                     int animate = objectAnimationTimer[i] / 15;
                     // Hit-flash blink: the object is skipped while the counter is in 1-5, 10-15,
@@ -209,11 +189,10 @@ namespace ValisGF
             spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);
             if (playerHP < 1)
             {
-                int animate = playerFacing;
                 // The death frame is 186 square. It is moved 62 left and 10 down to sit on the
                 // same spot as the 124-wide standing body.
                 Vector2 playerVector = new Vector2(playerX - 62, playerY + 10);
-                Rectangle source = new Rectangle(animate * 186, 0, 186, 186);
+                Rectangle source = new Rectangle(playerFacing * 186, 0, 186, 186);
                 spriteBatch.Draw(playerSpriteSheetDead, playerVector, source, Color.White);
             }
             // A dead player is drawn only by the block above. The same blink ranges as the objects
@@ -222,7 +201,6 @@ namespace ValisGF
             { }
             else
             {
-                int animate = playerFacing;
                 // Exactly one pose block runs for a given state. Sword swings take priority, and
                 // crouching wins over the jump and ground checks.
                 if (swordSwing == 0 && !playerCrouching && !groundContact)
@@ -230,7 +208,7 @@ namespace ValisGF
                     Vector2 playerVector = new Vector2(playerX, playerY);
                     // Body frames are 124 wide. The facing value picks the column, and each sheet
                     // holds one column per facing.
-                    Rectangle source = new Rectangle(animate * 124, 0, 124, 186);
+                    Rectangle source = new Rectangle(playerFacing * 124, 0, 124, 186);
                     spriteBatch.Draw(playerSpriteSheetJumping, playerVector, source, Color.White);
                 }
                 if (swordSwing == 0 && !playerCrouching && groundContact && standing)
@@ -238,13 +216,13 @@ namespace ValisGF
                     Vector2 playerVector = new Vector2(playerX, playerY);
                     // Standing frames are 193 tall, not 186, so this source rectangle is 7 pixels
                     // taller than the other body poses.
-                    Rectangle source = new Rectangle(animate * 124, 0, 124, 193);
+                    Rectangle source = new Rectangle(playerFacing * 124, 0, 124, 193);
                     spriteBatch.Draw(playerSpriteSheet, playerVector, source, Color.White);
                 }
                 if (swordSwing == 0 && !playerCrouching && groundContact && !standing)
                 {
                     Vector2 playerVector = new Vector2(playerX, playerY);
-                    Rectangle source = new Rectangle(animate * 124, playerAnimationPhase * 186, 124, 186);
+                    Rectangle source = new Rectangle(playerFacing * 124, playerAnimationPhase * 186, 124, 186);
                     spriteBatch.Draw(playerSpriteSheetRunning, playerVector, source, Color.White);
                 }
                 if (swordSwing == 0 && playerCrouching)
@@ -252,7 +230,7 @@ namespace ValisGF
                     // Crouch frames are 124 tall, so they are moved down 62 to keep the feet on
                     // the same line as the 186-tall poses.
                     Vector2 playerVector = new Vector2(playerX, playerY + 62);
-                    Rectangle source = new Rectangle(animate * 124, 0, 124, 124);
+                    Rectangle source = new Rectangle(playerFacing * 124, 0, 124, 124);
                     spriteBatch.Draw(playerSpriteSheetCrouch, playerVector, source, Color.White);
                 }
                 if (swordSwing > 0 && !playerCrouching && groundContact)
@@ -270,7 +248,7 @@ namespace ValisGF
                         playerAnimationPhase = 1;
                     if (swordSwing > 15)
                         playerAnimationPhase = 0;
-                    Rectangle source = new Rectangle(animate * 186, playerAnimationPhase * 186, 186, 186);
+                    Rectangle source = new Rectangle(playerFacing * 186, playerAnimationPhase * 186, 186, 186);
                     spriteBatch.Draw(playerSpriteSheetSword, playerVector, source, Color.White);
                 }
                 if (swordSwing > 0 && !playerCrouching && !groundContact)
@@ -283,7 +261,7 @@ namespace ValisGF
                         playerAnimationPhase = 1;
                     if (swordSwing > 15)
                         playerAnimationPhase = 0;
-                    Rectangle source = new Rectangle(animate * 186, playerAnimationPhase * 186, 186, 186);
+                    Rectangle source = new Rectangle(playerFacing * 186, playerAnimationPhase * 186, 186, 186);
                     spriteBatch.Draw(playerSpriteSheetJumpingSword, playerVector, source, Color.White);
                 }
                 if (swordSwing > 0 && playerCrouching)
@@ -298,7 +276,7 @@ namespace ValisGF
                         playerAnimationPhase = 1;
                     if (swordSwing > 15)
                         playerAnimationPhase = 0;
-                    Rectangle source = new Rectangle(animate * 248, playerAnimationPhase * 186, 248, 186);
+                    Rectangle source = new Rectangle(playerFacing * 248, playerAnimationPhase * 186, 248, 186);
                     spriteBatch.Draw(playerSpriteSheetCrouchSword, playerVector, source, Color.White);
                 }
             }
@@ -308,9 +286,7 @@ namespace ValisGF
             #region Spotlight Cursor
             if (cursorActive)
             {
-                int x = cursorX;
-                int y = cursorY;
-                Vector2 cursorVector = new Vector2(x, y);
+                Vector2 cursorVector = new Vector2(cursorX, cursorY);
                 // cursorState picks the row of a one-column, 62-pixel cursor sheet.
                 Rectangle sourceRec = new Rectangle(0, cursorState * 62, 62, 62);
                 // A negative cursorBlock means nothing is held. Any value of 0 or above selects
@@ -328,16 +304,12 @@ namespace ValisGF
             // nothing is held and the spot is clear. The other two combinations show no mark.
             if (cursorActive && cursorBlock > -1 && !cursorClear)
             {
-                int x = cursorX;
-                int y = cursorY;
-                Vector2 xyCursorVector = new Vector2(x, y);
+                Vector2 xyCursorVector = new Vector2(cursorX, cursorY);
                 spriteBatch.Draw(redX, xyCursorVector, Color.White);
             }
             if (cursorActive && cursorBlock < 0 && cursorClear)
             {
-                int x = cursorX;
-                int y = cursorY;
-                Vector2 xyCursorVector = new Vector2(x, y);
+                Vector2 xyCursorVector = new Vector2(cursorX, cursorY);
                 spriteBatch.Draw(greenO, xyCursorVector, Color.White);
             }
             #endregion XandO Cursor
