@@ -2209,12 +2209,11 @@ namespace ValisGF
                                 // so a fast jump or fall cannot pass through a 62-pixel block.
                                 for(int j = 0; j < stageSize; j += 1)
                                 {
-                                    int tempBlocktype = levelObjects[j];
-                                    tempBlocktype = platformType[tempBlocktype];
+                                    int tempSolidtype = platformType[levelObjects[j]];
                                     int tempObjectX = objectX[j];
                                     int tempObjectY = objectY[j];
 
-                                    if(tempBlocktype == 1)
+                                    if(tempSolidtype == 1)
                                     {
                                         // The player box is 124 wide, inset by playerBBX on both
                                         // sides, and 186 tall from playerY.
@@ -2239,16 +2238,13 @@ namespace ValisGF
                             // The player stays inside 25..1109 horizontally, whatever the scroll.
                             if(playerX > 1109) playerX = 1109;
 
-                            bool blockColl = false;
-
                             for(int j = 0; j < stageSize; j += 1)
                             {
-                                int tempBlocktype = levelObjects[j];
-                                tempBlocktype = platformType[tempBlocktype];
+                                int tempSolidtype = platformType[levelObjects[j]];
                                 int tempObjectX = objectX[j];
                                 int tempObjectY = objectY[j];
 
-                                if(tempBlocktype == 1)
+                                if(tempSolidtype == 1)
                                 {
                                     if(playerX + 124 - playerBBX > tempObjectX && playerX + playerBBX < tempObjectX + 62 && playerY + 186 > tempObjectY && playerY < tempObjectY + 62)
                                     {
@@ -2278,16 +2274,13 @@ namespace ValisGF
 
                             if(playerX < 25) playerX = 25;
 
-                            bool blockColl = false;
-
                             for(int j = 0; j < stageSize; j += 1)
                             {
-                                int tempBlocktype = levelObjects[j];
-                                tempBlocktype = platformType[tempBlocktype];
+                                int tempSolidtype = platformType[levelObjects[j]];
                                 int tempObjectX = objectX[j];
                                 int tempObjectY = objectY[j];
 
-                                if(tempBlocktype == 1)
+                                if(tempSolidtype == 1)
                                 {
                                     if(playerX + 124 - playerBBX > tempObjectX && playerX + playerBBX < tempObjectX + 62 && playerY + 186 > tempObjectY && playerY < tempObjectY + 62)
                                     {
@@ -2320,14 +2313,13 @@ namespace ValisGF
 
                                 for(int j = 0; j < stageSize; j += 1)
                                 {
-                                    int tempBlocktype = levelObjects[j];
-                                    tempBlocktype = platformType[tempBlocktype];
+                                    int tempSolidtype = platformType[levelObjects[j]];
                                     int tempObjectX = objectX[j];
                                     int tempObjectY = objectY[j];
 
                                     // The cursor-held block is not floor, except id 191. This
                                     // stops the player standing on a block that is being carried.
-                                    if ((cursorBlock != j || levelObjects[j] == 191) && playerMomentum > 0 && tempBlocktype > 0)
+                                    if ((cursorBlock != j || levelObjects[j] == 191) && playerMomentum > 0 && tempSolidtype > 0)
                                     {
                                         if(playerX + 124 - playerBBX > tempObjectX && playerX + playerBBX < tempObjectX + 62 && playerY + 186 > tempObjectY && playerY < tempObjectY + 62)
                                         {
@@ -2399,14 +2391,13 @@ namespace ValisGF
                             cursorClear = false;
                             for(int i = 0; i < stageSize; i += 1)
                             {
-                                int tempBlocktype = levelObjects[i];
-                                tempBlocktype = objectMovable[tempBlocktype];
+                                int tempMovable = objectMovable[levelObjects[i]];
                                 int tempObjectX = objectX[i];
                                 int tempObjectY = objectY[i];
 
                                 // The highlight test ignores the block under the player. It only
                                 // sets cursorClear, which shows whether a block can be grabbed.
-                                if(playerBlockContact != i && cursorBlock < 0 && tempBlocktype == 1)
+                                if(playerBlockContact != i && cursorBlock < 0 && tempMovable == 1)
                                 {
                                     if(cursorX > tempObjectX - 25 && cursorX < tempObjectX + 25 && cursorY > tempObjectY - 25 && cursorY < tempObjectY + 25)
                                     {
@@ -2420,14 +2411,13 @@ namespace ValisGF
                         {
                             for(int i = 0; i < stageSize; i += 1)
                             {
-                                int tempBlocktype = levelObjects[i];
-                                tempBlocktype = objectMovable[tempBlocktype];
+                                int tempMovable = objectMovable[levelObjects[i]];
                                 int tempObjectX = objectX[i];
                                 int tempObjectY = objectY[i];
 
                                 // The grab allows the block under the player only if it is id 191.
                                 // When several blocks overlap the cursor, the last index wins.
-                                if((playerBlockContact != i || levelObjects[i] == 191) && cursorBlock < 0 && tempBlocktype == 1)
+                                if((playerBlockContact != i || levelObjects[i] == 191) && cursorBlock < 0 && tempMovable == 1)
                                 {
                                     if(cursorX > tempObjectX - 25 && cursorX < tempObjectX + 25 && cursorY > tempObjectY - 25 && cursorY < tempObjectY + 25)
                                     {
@@ -2457,8 +2447,6 @@ namespace ValisGF
                                     clearOK = false;
                                     if(levelObjects[i] == 41 || levelObjects[i] == 61) clearOK = true;
                                     if(levelObjects[i] == 267) clearOK = true;
-                                    int tempObjectX = objectX[i];
-                                    int tempObjectY = objectY[i];
 
                                     if(i != cursorBlock && levelObjects[i] > 0 && clearOK == false)
                                     {
