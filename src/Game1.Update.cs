@@ -3014,9 +3014,8 @@ namespace ValisGF
                             {
                                 // The fall speed comes from the type id: (id-83)*2. For example,
                                 // id 88 falls 10 pixels per frame and id 85 falls 4.
-                                int tempIndex = levelObjects[i] - 83;
-                                tempIndex = tempIndex * 2;
-                                objectY[i] += tempIndex;
+                                int fallSpeed = (levelObjects[i] - 83) * 2;
+                                objectY[i] += fallSpeed;
                             }
                         }
 
@@ -4065,55 +4064,54 @@ namespace ValisGF
                 {
                     if(playerFacing == 1 && playerCrouching == false)
                     {
-                        ssHPXA = playerX + 124;
-                        ssHPXB = playerX + 186;
-                        ssHPYA = playerY;
-                        ssHPYB = playerY + 124;
+                        swordLeft = playerX + 124;
+                        swordRight = playerX + 186;
+                        swordTop = playerY;
+                        swordBottom = playerY + 124;
                     }
 
                     if(playerFacing == 0 && playerCrouching == false)
                     {
-                        ssHPXA = playerX - 62;
-                        ssHPXB = playerX;
-                        ssHPYA = playerY;
-                        ssHPYB = playerY + 124;
+                        swordLeft = playerX - 62;
+                        swordRight = playerX;
+                        swordTop = playerY;
+                        swordBottom = playerY + 124;
                     }
 
                     if(playerFacing == 1 && playerCrouching == true)
                     {
-                        ssHPXA = playerX + 124;
-                        ssHPXB = playerX + 186;
-                        ssHPYA = playerY + 62;
-                        ssHPYB = playerY + 186;
+                        swordLeft = playerX + 124;
+                        swordRight = playerX + 186;
+                        swordTop = playerY + 62;
+                        swordBottom = playerY + 186;
                     }
 
                     if(playerFacing == 0 && playerCrouching == true)
                     {
-                        ssHPXA = playerX - 62;
-                        ssHPXB = playerX;
-                        ssHPYA = playerY + 62;
-                        ssHPYB = playerY + 186;
+                        swordLeft = playerX - 62;
+                        swordRight = playerX;
+                        swordTop = playerY + 62;
+                        swordBottom = playerY + 186;
                     }
 
                     for (int i = 0; i < stageSize; i += 1)
                     {
-                        int tempBlockType = levelObjects[i];
-                        tempBlockType = objectSize[tempBlockType];
-                        int ssHitboxXA = 0;
-                        int ssHitboxYA = 0;
-                        if(tempBlockType == 1) 
+                        int tempSize = objectSize[levelObjects[i]];
+                        int extraWidth = 0;
+                        int extraHeight = 0;
+                        if(tempSize == 1) 
                         {
-                            ssHitboxXA = 62;
+                            extraWidth = 62;
                         }
-                        if(tempBlockType == 3) 
+                        if(tempSize == 3) 
                         {
-                            ssHitboxXA = 62;
-                            ssHitboxYA = 62;
+                            extraWidth = 62;
+                            extraHeight = 62;
                         }
-                        if(tempBlockType == 2) 
+                        if(tempSize == 2) 
                         {
-                            ssHitboxXA = 62;
-                            ssHitboxYA = 124;
+                            extraWidth = 62;
+                            extraHeight = 124;
                         }
 
                         int tempObjectX = objectX[i];
@@ -4122,7 +4120,7 @@ namespace ValisGF
                         // 99 mark inert or invulnerable parts such as slave cells and projectiles.
                         // An active hit flash also blocks further hits, so one swing cannot drain
                         // several points on consecutive frames.
-                        if(monsterHP[i] < 98 && monsterHP[i] > 0 && objectHitFlash[i] < 1 && ssHPXB > tempObjectX && ssHPXA < tempObjectX + 62 + ssHitboxXA && ssHPYB > tempObjectY && ssHPYA < tempObjectY + 62 + ssHitboxYA)
+                        if(monsterHP[i] < 98 && monsterHP[i] > 0 && objectHitFlash[i] < 1 && swordRight > tempObjectX && swordLeft < tempObjectX + 62 + extraWidth && swordBottom > tempObjectY && swordTop < tempObjectY + 62 + extraHeight)
                         {
                             // An HP of exactly 90 marks an object that is armoured against the
                             // sword. It only plays the clash sound, throttled to once per 30
@@ -4153,12 +4151,12 @@ namespace ValisGF
                                 {
                                     
                                     objectHitFlash[i] = 35;
-                                    if(tempBlockType == 1)
+                                    if(tempSize == 1)
                                     {
                                         objectHitFlash[i + 10] = 35;
                                     }
 
-                                    if(tempBlockType == 3)
+                                    if(tempSize == 3)
                                     {
                                         if(scrollType > -1)
                                         {
@@ -4175,7 +4173,7 @@ namespace ValisGF
                                         }
                                     }
 
-                                    if(tempBlockType == 2)
+                                    if(tempSize == 2)
                                     {
                                         if(scrollType > -1)
                                         {
@@ -4207,11 +4205,10 @@ namespace ValisGF
                                 {
                                     levelObjects[i] += 1;
                                     objectMove[i] = 25;
-                                    int tempEnemy = levelObjects[i];
-                                    monsterHP[i] = monsterBaseHP[tempEnemy];
+                                    monsterHP[i] = monsterBaseHP[levelObjects[i]];
                                     objectHitFlash[i] = 0;
 
-                                    if(tempBlockType == 1)
+                                    if(tempSize == 1)
                                     {
                                         levelObjects[i + 10] += 1;
                                         objectMove[i + 10] = 25;
@@ -4219,7 +4216,7 @@ namespace ValisGF
                                         objectHitFlash[i + 10] = 0;
                                     }
 
-                                    if(tempBlockType == 3)
+                                    if(tempSize == 3)
                                     {
                                         if(scrollType > -1)
                                         {
@@ -4258,7 +4255,7 @@ namespace ValisGF
                                         }
                                     }
 
-                                    if(tempBlockType == 2)
+                                    if(tempSize == 2)
                                     {
                                         if(scrollType > -1)
                                         {

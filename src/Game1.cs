@@ -204,10 +204,10 @@ namespace ValisGF
         private bool hasSword;
         private int swordSwing;
         private int swordStrength;
-        private int ssHPXA;
-        private int ssHPXB;
-        private int ssHPYA;
-        private int ssHPYB;
+        private int swordLeft;
+        private int swordRight;
+        private int swordTop;
+        private int swordBottom;
 
         //psychic power
         private bool hasPower;
