@@ -4388,10 +4388,9 @@ namespace ValisGF
                 for (int i = 0; i < stageSize; i += 1)
                 {
                     int tempBlockType = levelObjects[i];
-                    int temp2Blocktype = tempBlockType;
                     int tempHitbox = objectHitbox[tempBlockType];
                     int tempSolidtype = platformType[tempBlockType];
-                    tempBlockType = objectDamageType[tempBlockType];
+                    int tempDamage = objectDamageType[tempBlockType];
                     int tempObjectX = objectX[i];
                     int tempObjectY = objectY[i];
                     crouchMod = 0;
@@ -4418,12 +4417,12 @@ namespace ValisGF
                         // Damage is the object's damage type, taken straight from HP. A hit gives
                         // 35 frames of invulnerability through playerHitFlash, which the overlap
                         // test above checks first.
-                        if(tempBlockType > 0 && monsterHP[i] > 0 && playerDead == false)
+                        if(tempDamage > 0 && monsterHP[i] > 0 && playerDead == false)
                         {
                             // Touching 112 or 116 in a row-major stage triggers the fall of the
                             // type-16 object at i-1 or i-21. Setting objectMove to -2 starts its
                             // death step there.
-                            if (temp2Blocktype == 112)
+                            if (tempBlockType == 112)
                             {
                                 if(scrollType < 0)
                                 {
@@ -4431,7 +4430,7 @@ namespace ValisGF
                                 }
                             }
 
-                            if (temp2Blocktype == 116)
+                            if (tempBlockType == 116)
                             {
                                 if(scrollType < 0)
                                 {
@@ -4439,7 +4438,7 @@ namespace ValisGF
                                 }
                             }
 
-                            playerHP -= tempBlockType;
+                            playerHP -= tempDamage;
                             if (pressedStart == false)
                             {
                                 playerHitSound.Play();
@@ -4740,178 +4739,171 @@ namespace ValisGF
                     {
                         for (int j = 0; j < stageSize; j += 1)
                         {
-                            bool lostCon = false;
-                            int tempBlocktype = levelObjects[j];
-                            int tempOBJ1 = levelObjects[i];
-                            int tempOBJ2 = levelObjects[i];
-                            tempOBJ2 = objectMoveType[tempOBJ2];
+                            bool hitBlock = false;
+                            int tempSolidtype = platformType[levelObjects[j]];
+                            int tempMoveType = objectMoveType[levelObjects[i]];
+                            int tempObjectSize = objectSize[levelObjects[i]];
 
-                            int tempOBJ3 = tempOBJ1;
-                            tempOBJ3 = objectSize[tempOBJ1];
-
-                            int ssHitboxXA = 0;
-                            int ssHitboxYA = 0;
-                            if(tempOBJ3 == 1) 
+                            int extraWidth = 0;
+                            int extraHeight = 0;
+                            if(tempObjectSize == 1) 
                             {
-                                ssHitboxXA = 62;
+                                extraWidth = 62;
                             }
-                            if(tempOBJ3 == 2) 
+                            if(tempObjectSize == 2) 
                             {
-                                ssHitboxXA = 62;
-                                ssHitboxYA = 124;
+                                extraWidth = 62;
+                                extraHeight = 124;
                             }
-                            if(tempOBJ3 == 3) 
+                            if(tempObjectSize == 3) 
                             {
-                                ssHitboxXA = 62;
-                                ssHitboxYA = 62;
+                                extraWidth = 62;
+                                extraHeight = 62;
                             }
 
-                            tempOBJ1 = objectMoveType[tempOBJ1];
-                            tempBlocktype = platformType[tempBlocktype];
-
-                            if(j != i && tempBlocktype == 1 && j != cursorBlock)
+                            if(j != i && tempSolidtype == 1 && j != cursorBlock)
                         {
                             // Type 5 chasers only nudge back 3 pixels instead of snapping, so they
                             // slide along walls while tracking the player.
-                            if(tempOBJ1 == 5)
+                            if(tempMoveType == 5)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] + 62 + ssHitboxXA < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] + 62 + extraWidth < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[i] = objectX[i] - 3;
                                 }
 
-                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[i] = objectX[i] + 3;
                                 }
 
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectY[i] = objectY[i] + 3;
                                 }
 
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] + 62 + ssHitboxYA < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] + 62 + extraHeight < objectY[j] + 62)
                                 {
                                     objectY[i] = objectY[i] - 3;
                                 }
                             }
-                            // Patrolling types snap flush to the wall they hit and set lostCon.
+                            // Patrolling types snap flush to the wall they hit and set hitBlock.
                             // The bounce toggle below then reverses them.
-                            if(tempOBJ1 == 1 || tempOBJ1 == 3 || tempOBJ1 == 6 || tempOBJ1 == 16 || tempOBJ1 == 17 || tempOBJ1 == 25 || tempOBJ1 == 28 || tempOBJ1 == 29 || tempOBJ1 == 38 || tempOBJ1 == 41 || tempOBJ1 == 42)
+                            if(tempMoveType == 1 || tempMoveType == 3 || tempMoveType == 6 || tempMoveType == 16 || tempMoveType == 17 || tempMoveType == 25 || tempMoveType == 28 || tempMoveType == 29 || tempMoveType == 38 || tempMoveType == 41 || tempMoveType == 42)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] + 62 + ssHitboxXA < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] + 62 + extraWidth < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
-                                    objectX[i] = objectX[j] - 62 - ssHitboxXA;
-                                    lostCon = true;
+                                    objectX[i] = objectX[j] - 62 - extraWidth;
+                                    hitBlock = true;
                                 }
 
-                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[i] = objectX[j] + 62;
-                                    lostCon = true;
+                                    hitBlock = true;
                                 }
 
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectY[i] = objectY[j] + 62;
-                                    lostCon = true;
+                                    hitBlock = true;
                                 }
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] + 62 + ssHitboxYA < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] + 62 + extraHeight < objectY[j] + 62)
                                 {
-                                    objectY[i] = objectY[j] - 62 - ssHitboxYA;
-                                    lostCon = true;
+                                    objectY[i] = objectY[j] - 62 - extraHeight;
+                                    hitBlock = true;
                                 }
 
-                                if(tempOBJ1 == 16 && lostCon == true)
+                                if(tempMoveType == 16 && hitBlock == true)
                                 {
                                     objectMove[i] = -2;
                                 }
                             }
 
-                            if(tempOBJ1 == 2 || tempOBJ1 == 4 || tempOBJ1 == 12 || tempOBJ1 == 21)
+                            if(tempMoveType == 2 || tempMoveType == 4 || tempMoveType == 12 || tempMoveType == 21)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectY[i] = objectY[j] + 62;
-                                    lostCon = true;
+                                    hitBlock = true;
                                 }
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] + 62 + ssHitboxYA < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] + 62 + extraHeight < objectY[j] + 62)
                                 {
-                                    objectY[i] = objectY[j] - 62 - ssHitboxYA;
-                                    lostCon = true;
+                                    objectY[i] = objectY[j] - 62 - extraHeight;
+                                    hitBlock = true;
                                 }
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] + 62 + ssHitboxXA < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] + 62 + extraWidth < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
-                                    objectX[i] = objectX[j] - 62 - ssHitboxXA;
-                                    lostCon = true;
+                                    objectX[i] = objectX[j] - 62 - extraWidth;
+                                    hitBlock = true;
                                 }
-                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[i] = objectX[j] + 62;
-                                    lostCon = true;
+                                    hitBlock = true;
                                 }
                                 // A falling object that drops below Y 680 is sent to its death
                                 // step.
                                 if(screenScroll > -1 && objectY[i] > 680)
                                 {
-                                    lostCon = true;
+                                    hitBlock = true;
                                     objectMove[i] = -2;
                                 }
-                                if(tempOBJ1 == 21 && lostCon == true)
+                                if(tempMoveType == 21 && hitBlock == true)
                                 {
                                     objectMove[i] = -2;
                                 }
                             }
 
-                            if(tempOBJ1 == 22)
+                            if(tempMoveType == 22)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectY[i] = objectY[j] + 62;
-                                    lostCon = true;
+                                    hitBlock = true;
                                 }
                             }
 
                             // Type 7 has the opposite rule: it moves the platform, not itself. A
                             // block in the path is pushed ahead of it.
-                            if(tempOBJ1 == 7)
+                            if(tempMoveType == 7)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] + 62 + ssHitboxXA < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] + 62 + extraWidth < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[j] = objectX[i] + 124;
                                 }
 
-                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[j] = objectX[i] - 62;
                                 }
 
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectY[j] = objectY[i] - 62;
                                 }
 
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] + 62 + ssHitboxYA < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] + 62 + extraHeight < objectY[j] + 62)
                                 {
                                     objectY[j] = objectY[i] + 186;
                                 }
                             }
 
-                            if(tempOBJ1 == 11 || tempOBJ1 == 39)
+                            if(tempMoveType == 11 || tempMoveType == 39)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] + 62 + ssHitboxXA < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] + 62 + extraWidth < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[j] = objectX[i] + 62;
                                 }
-                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectX[j] = objectX[i] - 62;
                                 }
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     objectY[j] = objectY[i] - 62;
                                 }
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] + 62 + ssHitboxYA < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] + 62 + extraHeight < objectY[j] + 62)
                                 {
                                     objectY[j] = objectY[i] + 62;
                                 }
@@ -4920,21 +4912,21 @@ namespace ValisGF
                             // falling hazards end on walls.
                             if(levelObjects[i] == 55 || levelObjects[i] == 61 || levelObjects[i] == 69 || levelObjects[i] == 80 || levelObjects[i] == 81 || (levelObjects[i] > 87 && levelObjects[i] < 93) || levelObjects[i] == 141)
                             {
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] + 62 + ssHitboxXA < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] + 62 + extraWidth < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     monsterHP[i] = 0;
                                 }
 
-                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     monsterHP[i] = 0;
                                 }
 
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] > objectY[j] && objectY[i] < objectY[j] + 62)
                                 {
                                     monsterHP[i] = 0;
                                 }
-                                if(objectX[i] + 62 + ssHitboxXA > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + ssHitboxYA > objectY[j] && objectY[i] + 62 + ssHitboxYA < objectY[j] + 62)
+                                if(objectX[i] + 62 + extraWidth > objectX[j] && objectX[i] < objectX[j] + 62 && objectY[i] + 62 + extraHeight > objectY[j] && objectY[i] + 62 + extraHeight < objectY[j] + 62)
                                 {
                                     monsterHP[i] = 0;
                                 }
@@ -4944,7 +4936,7 @@ namespace ValisGF
 
                         // Any collision reverses a 0/1 direction. Types 5 and 6 are excluded
                         // because they recompute their direction from the player every frame.
-                        if(lostCon == true && tempOBJ1 != 6 && tempOBJ1 != 5)
+                        if(hitBlock == true && tempMoveType != 6 && tempMoveType != 5)
                         {
                             objectDir[i] += 1;
                             if(objectDir[i] > 1) objectDir[i] = 0;
@@ -4954,8 +4946,7 @@ namespace ValisGF
                         }
                     }
 
-                    int tempSize = levelObjects[i];
-                    tempSize = objectSize[tempSize];
+                    int tempSize = objectSize[levelObjects[i]];
 
                     // A multi-cell object keeps its state in the first cell. Its other cells are
                     // slaved to it every frame. Size 1 is two cells wide, using i and i+10.
