@@ -1137,14 +1137,14 @@ namespace ValisGF
                     objectMove[i] = 0;
                     objectDir[i] = 0;
 
-                    int temp = levelObjects[i];
+                    int tempBlockType = levelObjects[i];
 
-                    monsterHP[i] = monsterBaseHP[temp];
+                    monsterHP[i] = monsterBaseHP[tempBlockType];
                     objectHitFlash[i] = 0;
                     dice1 = generator.Next(60);
                     objectAnimationTimer[i] = dice1;
                     // Ids 10, 11 and 12 start at frame 0 so their animation is in sync.
-                    if(temp == 10 || temp == 11 || temp == 12) objectAnimationTimer[i] = 0;
+                    if(tempBlockType == 10 || tempBlockType == 11 || tempBlockType == 12) objectAnimationTimer[i] = 0;
                 }
 
                 // These stage 9 cells start at HP 0 so they stay dormant until object 41 sets
