@@ -1,6 +1,6 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
 using Xunit;
@@ -52,7 +52,7 @@ namespace ValisGF.Tests
             Assert.InRange(diedAt, wall, wall + 70);
             // frame by frame after that: back at its owner, held there until the 30-frame fuse (set on
             // the frame it comes back) runs out, then off
-            var xs = new System.Collections.Generic.List<int>();
+            var xs = new List<int>();
             f.Until(() =>
             {
                 Assert.Equal(98, f.Cells("monsterHP")[295]);
